@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 
 using com.mivenia.framework.authorization.messages;
@@ -36,6 +38,83 @@ namespace com.mivenia.framework.authorization.role
         /// takes write access.
         /// </summary>
         private readonly ReaderWriterLock rwl;
+        private readonly string fileName;
         #endregion
+
+        /// <summary>
+        /// Creates the provider and loads the roles from the XML file.
+        /// </summary>
+        /// <param name="fileName">The path of the XML file holding the users and their roles</param>
+        public XmlRoleProvider(string fileName)
+        {
+            this.fileName = fileName;
+            userIdAttribute = ATTR_ID;
+            roleIdElement = ELEM_ROLE;
+            rwl = new ReaderWriterLock();
+            Load();
+        }
+
+        public IList<string> GetRoles(string userId)
+        {
+            IList<string> roles = new List<string>();
+            rwl.AcquireReaderLock(Timeout.Infinite);
+            try
+            {
+                foreach (XmlElement user in xmlDoc.GetElementsByTagName(ELEM_USER))
+                {
+                    if (user.GetAttribute(userIdAttribute) == userId)
+                    {
+                        foreach (XmlElement role in user.GetElementsByTagName(roleIdElement))
+                        {
+                            roles.Add(role.GetAttribute(ATTR_ID));
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                rwl.ReleaseReaderLock();
+            }
+            return roles;
+        }
+
+        public void Refresh()
+        {
+            rwl.AcquireWriterLock(Timeout.Infinite);
+            try
+            {
+                Load();
+            }
+            finally
+            {
+                rwl.ReleaseWriterLock();
+            }
+        }
+
+        public bool HasChanged()
+        {
+            return File.GetLastWriteTime(fileName) != lastModifiedAt;
+        }
+
+        /// <summary>
+        /// Reads the file into xmlDoc; a missing or malformed file throws a FrameworkException.
+        /// </summary>
+        private void Load()
+        {
+            try
+            {
+                DateTime modified = File.GetLastWriteTime(fileName);
+                XmlDocument document = new XmlDocument();
+                document.Load(fileName);
+                xmlDoc = document;
+                lastModifiedAt = modified;
+            }
+            catch (Exception e) when (e is IOException || e is XmlException)
+            {
+                string message = MessageFormatter.Format(Messages.ROLE_FILE_NOT_LOADED, fileName);
+                log.Error(message, e);
+                throw new FrameworkException(message, e);
+            }
+        }
     }
 }

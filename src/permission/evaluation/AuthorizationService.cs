@@ -19,6 +19,15 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 	public class AuthorizationService : IAuthorizationService {
 		private static readonly ILog _Log = LogManager.GetLogger ();
 
+		// the categories and access modes that the questions look up
+		private const string DIALOG = "Dialog";
+		private const string CONTROL = "Control";
+		private const string MENU = "Menu";
+		private const string USECASE = "Usecase";
+		private const string VISIBLE = "Visible";
+		private const string ENABLED = "Enabled";
+		private const string EXECUTE = "Execute";
+
 		private IDictionary<string, PermissionCategory> _Permissions;
 
 		private DateTime _PermissionTimestamp;
@@ -38,6 +47,14 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 
 		private IPermissionProvider _PermissionProvider;
 		private IRoleProvider _RoleProvider;
+		private string _CurrentUserRole;
+
+		public event EventHandler AuthorizationChanged;
+
+		public AuthorizationService (IPermissionProvider PermissionProvider, IRoleProvider RoleProvider) {
+			this.PermissionProvider = PermissionProvider;
+			this.RoleProvider = RoleProvider;
+		}
 
 		public IPermissionProvider PermissionProvider {
 			get { return _PermissionProvider; }
@@ -60,6 +77,97 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 			// A missing role provider counts as expired, and expiry compares local time against
 			// the last role timestamp plus the timeout.
 			get { return RoleProvider == null || DateTime.Now >= _RoleTimestamp.Add (_RoleTimeout); }
+		}
+
+		/// <summary>
+		///		Gets and sets the role the questions are answered for; a new role raises AuthorizationChanged.
+		/// </summary>
+		public string CurrentUserRole {
+			get { return _CurrentUserRole; }
+			set {
+				if (value == _CurrentUserRole)
+					return;
+				_CurrentUserRole = value;
+				OnAuthorizationChanged ();
+			}
+		}
+
+		public bool IsDialogVisible (string dialogName) {
+			return IsGranted (DIALOG, dialogName, VISIBLE);
+		}
+
+		public bool IsControlVisible (string controlName) {
+			return IsGranted (CONTROL, controlName, VISIBLE);
+		}
+
+		public bool IsControlEnabled (string controlName) {
+			return IsGranted (CONTROL, controlName, ENABLED);
+		}
+
+		public bool IsMenuEnabled (string menuItemKey) {
+			return IsGranted (MENU, menuItemKey, ENABLED);
+		}
+
+		public bool IsMenuVisible (string menuItemKey) {
+			return IsGranted (MENU, menuItemKey, VISIBLE);
+		}
+
+		public bool CanExecuteUsecase (string usecaseName) {
+			return IsGranted (USECASE, usecaseName, EXECUTE);
+		}
+
+		public bool IsInRole (string userId, string role) {
+			if (RoleHasTimedOut) {
+				if (RoleProvider.HasChanged ())
+					RoleProvider.Refresh ();
+				_RoleTimestamp = DateTime.Now;
+			}
+			return RoleProvider.GetRoles (userId).Contains (role);
+		}
+
+		/// <summary>
+		///		Answers for the current role from the category's rules; a missing category,
+		///		an unknown role or no current role answers false.
+		/// </summary>
+		private bool IsGranted (string category, string resource, string access) {
+			string role = CurrentUserRole;
+			if (role == null)
+				return false;
+			RefreshPermissions ();
+			_Lock.AcquireReaderLock (Timeout.Infinite);
+			try {
+				PermissionCategory permissionCategory;
+				return _Permissions.TryGetValue (category, out permissionCategory) && permissionCategory.IsGranted (role, resource, access);
+			} finally {
+				_Lock.ReleaseReaderLock ();
+			}
+		}
+
+		/// <summary>
+		///		Loads the permissions on first use; once the span has timed out, reloads them
+		///		if the provider has changed, raising AuthorizationChanged, and starts a new span.
+		/// </summary>
+		private void RefreshPermissions () {
+			if (_Permissions != null && !PermissionHasTimedOut)
+				return;
+			bool changed;
+			_Lock.AcquireWriterLock (Timeout.Infinite);
+			try {
+				changed = _Permissions != null && PermissionProvider.HasChanged ();
+				if (_Permissions == null || changed)
+					_Permissions = PermissionProvider.LoadPermissions ();
+				_PermissionTimestamp = DateTime.Now;
+			} finally {
+				_Lock.ReleaseWriterLock ();
+			}
+			if (changed)
+				OnAuthorizationChanged ();
+		}
+
+		private void OnAuthorizationChanged () {
+			EventHandler handler = AuthorizationChanged;
+			if (handler != null)
+				handler (this, EventArgs.Empty);
 		}
 	}
 }

@@ -22,5 +22,12 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 			get { return _Access; }
 			set { _Access = value; }
 		}
+
+		/// <summary>
+		///		Returns true if both the resource and the access mode match this permission.
+		/// </summary>
+		public bool Covers (string ResourceName, string AccessMode) {
+			return Resource.Matches (ResourceName) && Access.Matches (AccessMode);
+		}
 	}
 }

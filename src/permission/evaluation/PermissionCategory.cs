@@ -58,5 +58,27 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 			// the category's roles and is not a snapshot.
 			get { return _RoleDefinitions.Values; }
 		}
+
+		public void AddRoleDefinition (RoleDefinition Definition) {
+			_RoleDefinitions.Add (Definition.Name, Definition);
+		}
+
+		/// <summary>
+		///		Returns the <see cref="RoleDefinition" /> with the given name, or null.
+		/// </summary>
+		public RoleDefinition GetRoleDefinition (string Name) {
+			RoleDefinition definition;
+			_RoleDefinitions.TryGetValue (Name, out definition);
+			return definition;
+		}
+
+		/// <summary>
+		///		Returns true if the access mode is valid in this category and the role is granted it
+		///		on the resource.
+		/// </summary>
+		public bool IsGranted (string RoleName, string Resource, string Access) {
+			RoleDefinition definition = GetRoleDefinition (RoleName);
+			return definition != null && ValidAccessModes.Matches (Access) && definition.IsGranted (Resource, Access);
+		}
 	}
 }

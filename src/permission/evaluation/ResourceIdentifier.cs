@@ -15,5 +15,30 @@ namespace com.mivenia.framework.authorization.permission.evaluation
         private static readonly ILog log = LogFactory.GetLogger(typeof(ResourceIdentifier));
 
         private readonly string[] resources;
+
+        public ResourceIdentifier(string resource)
+        {
+            resources = resource.Split(RESOURCE_SEPARATOR);
+        }
+
+        /// <summary>
+        /// True when the requested name has as many segments and each segment is equal or wildcarded.
+        /// </summary>
+        public bool Matches(string resource)
+        {
+            string[] requested = resource.Split(RESOURCE_SEPARATOR);
+            if (requested.Length != resources.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < resources.Length; i++)
+            {
+                if (resources[i] != RESOURCE_WILDCARD && resources[i] != requested[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

@@ -21,6 +21,12 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 		/// </summary>
 		private readonly IList<DeniedPermission> _DeniedPermissions;
 
+		public RoleDefinition (string Name) {
+			this._Name = Name;
+			this._GrantedPermissions = new List<GrantedPermission> ();
+			this._DeniedPermissions = new List<DeniedPermission> ();
+		}
+
 		/// <summary>
 		///		Gets the name of the current role.
 		/// </summary>
@@ -42,6 +48,22 @@ namespace com.mivenia.framework.authorization.permission.evaluation {
 		public IList<DeniedPermission> DeniedPermissions {
 			// Returns the list itself, so callers' changes affect this role.
 			get { return _DeniedPermissions; }
+		}
+
+		/// <summary>
+		///		Returns true if a granted permission covers the resource and access mode
+		///		and no denied permission does.
+		/// </summary>
+		public bool IsGranted (string Resource, string Access) {
+			foreach (DeniedPermission permission in _DeniedPermissions) {
+				if (permission.Covers (Resource, Access))
+					return false;
+			}
+			foreach (GrantedPermission permission in _GrantedPermissions) {
+				if (permission.Covers (Resource, Access))
+					return true;
+			}
+			return false;
 		}
 	}
 }

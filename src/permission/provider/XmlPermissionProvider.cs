@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 using com.mivenia.framework.authorization.@interface;
 using com.mivenia.framework.authorization.permission.builder;
@@ -58,6 +60,41 @@ namespace com.mivenia.framework.authorization.permission.provider
 		public string PermissionSchema {
 			get { return _PermissionSchema; }
 			set { _PermissionSchema = value; }
+		}
+
+		/// <summary>
+		///		Reads PermissionFilename, validating it against PermissionSchema, and builds
+		///		the permission table from it. A file that breaks the schema throws.
+		/// </summary>
+		public IDictionary<string, PermissionCategory> LoadPermissions () {
+			XmlReaderSettings settings = new XmlReaderSettings ();
+			settings.ValidationType = ValidationType.Schema;
+			settings.Schemas.Add (null, PermissionSchema);
+			DateTime modified = File.GetLastWriteTime (PermissionFilename);
+			XmlDocument document = new XmlDocument ();
+			using (XmlReader reader = XmlReader.Create (PermissionFilename, settings)) {
+				document.Load (reader);
+			}
+
+			IPermissionBuilder builder = new PermissionBuilder ();
+			foreach (XmlElement category in document.GetElementsByTagName (CATEGORY)) {
+				builder.AddCategory (category.GetAttribute (NAME), category.GetAttribute (VALID_ACCESS).Split (ACCESS_DELIMITER));
+			}
+			foreach (XmlElement role in document.GetElementsByTagName (ROLE)) {
+				string roleName = role.GetAttribute (ROLE_NAME);
+				foreach (XmlElement permission in role.SelectNodes (GRANTED + "/" + PERMISSION)) {
+					builder.AddGrantedPermission (permission.GetAttribute (CATEGORY_ATTRIBUTE), roleName, permission.GetAttribute (RESOURCE), permission.GetAttribute (ACCESS).Split (ACCESS_DELIMITER));
+				}
+				foreach (XmlElement permission in role.SelectNodes (DENIED + "/" + PERMISSION)) {
+					builder.AddDeniedPermission (permission.GetAttribute (CATEGORY_ATTRIBUTE), roleName, permission.GetAttribute (RESOURCE), permission.GetAttribute (ACCESS).Split (ACCESS_DELIMITER));
+				}
+			}
+			_Modified = modified;
+			return builder.Categories;
+		}
+
+		public bool HasChanged () {
+			return File.GetLastWriteTime (PermissionFilename) != _Modified;
 		}
 	}
 }
